@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization;
@@ -39,8 +38,9 @@ namespace Tests
         [Fact]
         public void SaveAndInputfileKeepMainInfo()
         {
+            var pixel = Color.FromArgb(255, 10, 20, 30);
             var bmp = new Bitmap(8, 6);
-            bmp.SetPixel(2, 3, Color.FromArgb(255, 10, 20, 30));
+            bmp.SetPixel(2, 3, pixel);
             var labels = new S.LabelsInfo();
             labels.SoftPathList.Add("/usr/bin/app");
             var main = new S.MainInfo { BackImg = bmp };
@@ -51,7 +51,7 @@ namespace Tests
                 S.save(path, main);
                 var back = (S.MainInfo)S.inputfile(path);
                 Assert.Equal(new Size(8, 6), back.BackImg.Size);
-                Assert.Equal(Color.FromArgb(255, 10, 20, 30).ToArgb(), back.BackImg.GetPixel(2, 3).ToArgb());
+                Assert.Equal(pixel.ToArgb(), back.BackImg.GetPixel(2, 3).ToArgb());
                 Assert.Equal("/usr/bin/app", back.MainData[0].SoftPathList[0]);
             }
             finally
