@@ -235,9 +235,40 @@ namespace Serialization
             using (MemoryStream ms = new MemoryStream(Bytes))
             {
                 IFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new SettingsBinder();//只还原设置类型,不认文件里的其他类型
                 return formatter.Deserialize(ms);
             }
 
+        }
+
+        /// <summary>
+        /// 反序列化只认: 本程序集的设置类, System.Drawing 的图片、颜色、坐标, 基本类型, 以及它们的 List 和数组
+        /// </summary>
+        class SettingsBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type == null || !Allowed(type))
+                {
+                    throw new SerializationException("不允许反序列化的类型: " + typeName);
+                }
+                return type;
+            }
+
+            static bool Allowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return Allowed(type.GetElementType());
+                }
+                if (type.IsGenericType)
+                {
+                    return type.GetGenericTypeDefinition() == typeof(List<>) && Allowed(type.GetGenericArguments()[0]);
+                }
+                return type.Assembly == typeof(Serialization).Assembly || type.Assembly == typeof(Bitmap).Assembly
+                    || type.IsPrimitive || type == typeof(string) || type == typeof(object);
+            }
         }
 
         //存

@@ -100,6 +100,7 @@ namespace Tests
         {
             Assert.Throws<FileNotFoundException>(() => S.inputfile(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dat")));
             Assert.Throws<SerializationException>(() => S.ObjectToBytes(new NotSerializable()));
+            Assert.Throws<SerializationException>(() => S.BytesToObject(S.ObjectToBytes(new Version(1, 2))));
         }
     }
 }
