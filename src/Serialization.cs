@@ -216,7 +216,7 @@ namespace Serialization
         /// </summary>
         public static byte[] ObjectToBytes(Object obj)
         {
-            //4 序列化:将一个范型对象转换成字节数组
+            //序列化:将一个范型对象转换成字节数组
             using (MemoryStream ms = new MemoryStream())
             {
                 IFormatter formatter = new BinaryFormatter();
@@ -231,7 +231,7 @@ namespace Serialization
         /// </summary> 
         public static Object BytesToObject(byte[] Bytes)
         {
-            //5 反序列化:将一个字节数组转换成一个对象
+            //反序列化:将一个字节数组转换成一个对象
             using (MemoryStream ms = new MemoryStream(Bytes))
             {
                 IFormatter formatter = new BinaryFormatter();
