@@ -274,15 +274,13 @@ namespace Serialization
         //存
         public static void save(string Path, object SenderFile)//传入文件路径和文件数据
         {
-            byte[] plaintData = ObjectToBytes(SenderFile);
-            File.WriteAllBytes(Path, plaintData);
+            File.WriteAllBytes(Path, ObjectToBytes(SenderFile));
         }
 
         //取
         public static object inputfile(string Path)//传入文件路径
         {
-            byte[] getdata = File.ReadAllBytes(Path);
-            return BytesToObject(getdata);
+            return BytesToObject(File.ReadAllBytes(Path));
         }
     }
 }
